@@ -186,7 +186,7 @@ namespace UserModule_VALSAZO
                     __context__.SourceCodeLine = 203;
                     FNSENDTOAPPLEDEVICE (  __context__ , "@addSeparator|0|19") ; 
                     __context__.SourceCodeLine = 204;
-                    MakeString ( _SplusNVRAM.COUT , "@addDualButton|{0:d}|Off|19|18|{1:d}|On|19|18", (short)22, (short)21 ) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@addDualButton|{0:d}|Off|19|18|{1:d}|On|19|18", (short)21, (short)22 ) ; 
                     __context__.SourceCodeLine = 204;
                     FNSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 205;
@@ -194,7 +194,7 @@ namespace UserModule_VALSAZO
                     __context__.SourceCodeLine = 205;
                     FNSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 206;
-                    MakeString ( _SplusNVRAM.COUT , "@addDualButton|{0:d}|Media player|19|18|{1:d}|Apple tv|19|18", (short)23, (short)24 ) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@addDualButton|{0:d}|Media player|19|18|{1:d}|Apple tv|19|18", (short)25, (short)26 ) ; 
                     __context__.SourceCodeLine = 206;
                     FNSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 207;
@@ -424,7 +424,7 @@ private void FNPARSEAPPLEDEVICEINCOMING (  SplusExecutionContext __context__, Cr
                     __context__.SourceCodeLine = 289;
                     INPUT = (ushort) ( Functions.Atoi( CTX ) ) ; 
                     __context__.SourceCodeLine = 290;
-                    OUTPUT = (ushort) ( Functions.Atoi( RXCOMMAND ) ) ; 
+                    NMAINLEVEL  .Value = (ushort) ( Functions.Atoi( RXCOMMAND ) ) ; 
                     } 
                 
                 else 

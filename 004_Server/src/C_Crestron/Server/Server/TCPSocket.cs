@@ -173,6 +173,7 @@ namespace Server
         {
             if (bDebug)
                 CrestronConsole.PrintLine("Server> Disconnect");
+            server.Disconnect(clientIndex);
         }
     }
 }
