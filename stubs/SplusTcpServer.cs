@@ -37,7 +37,7 @@ namespace Crestron.Logos.SplusObjects
                 return -1;
             }
             listener = from;
-            Serve(from);
+            _ = Serve(from);
             return 0;
         }
 
@@ -68,7 +68,7 @@ namespace Crestron.Logos.SplusObjects
             return bytes.Length;
         }
 
-        async void Serve(TcpListener from)
+        async Task Serve(TcpListener from)
         {
             byte[] buffer = new byte[4096];
             while (true)
@@ -76,7 +76,7 @@ namespace Crestron.Logos.SplusObjects
                 TcpClient accepted;
                 try
                 {
-                    accepted = await from.AcceptTcpClientAsync();
+                    accepted = await from.AcceptTcpClientAsync().ConfigureAwait(false);
                 }
                 catch (Exception)
                 {
@@ -87,7 +87,7 @@ namespace Crestron.Logos.SplusObjects
                 SetStatus(2);
                 Raise(OnSocketConnect);
                 int size;
-                while ((size = await Read(accepted, buffer)) > 0)
+                while ((size = await Read(accepted, buffer).ConfigureAwait(false)) > 0)
                 {
                     SocketRxBuf.Receive(Encoding.ASCII.GetString(buffer, 0, size), true);
                     Raise(OnSocketReceive);
@@ -100,7 +100,7 @@ namespace Crestron.Logos.SplusObjects
         {
             try
             {
-                return await from.GetStream().ReadAsync(buffer, 0, buffer.Length);
+                return await from.GetStream().ReadAsync(buffer, 0, buffer.Length).ConfigureAwait(false);
             }
             catch (Exception)
             {

@@ -2,6 +2,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 
 namespace Crestron.SimplSharp.CrestronSockets
 {
@@ -79,16 +80,16 @@ namespace Crestron.SimplSharp.CrestronSockets
                 accepting = true;
                 from = listener;
             }
-            Accept(from, callback);
+            _ = Accept(from, callback);
             return SocketErrorCodes.SOCKET_OPERATION_PENDING;
         }
 
-        async void Accept(TcpListener from, TCPServerWaitingForConnectionCallback callback)
+        async Task Accept(TcpListener from, TCPServerWaitingForConnectionCallback callback)
         {
             TcpClient client;
             try
             {
-                client = await from.AcceptTcpClientAsync();
+                client = await from.AcceptTcpClientAsync().ConfigureAwait(false);
             }
             catch (Exception)
             {
@@ -114,17 +115,17 @@ namespace Crestron.SimplSharp.CrestronSockets
             TcpClient client = clients[clientIndex - 1];
             if (client == null)
                 return SocketErrorCodes.SOCKET_NOT_CONNECTED;
-            Receive(client, clientIndex, callback);
+            _ = Receive(client, clientIndex, callback);
             return SocketErrorCodes.SOCKET_OPERATION_PENDING;
         }
 
-        async void Receive(TcpClient client, uint clientIndex, TCPServerTransferCallback callback)
+        async Task Receive(TcpClient client, uint clientIndex, TCPServerTransferCallback callback)
         {
             byte[] buffer = buffers[clientIndex - 1];
             int size = 0;
             try
             {
-                size = await client.GetStream().ReadAsync(buffer, 0, buffer.Length);
+                size = await client.GetStream().ReadAsync(buffer, 0, buffer.Length).ConfigureAwait(false);
             }
             catch (Exception)
             {
