@@ -237,16 +237,18 @@ namespace Crestron.Logos.SplusObjects
         }
     }
 
-    public class DigitalOutput
+    public abstract class SignalOutput
     {
         readonly uint index;
         readonly SplusObject owner;
+        readonly char kind;
         ushort value;
 
-        public DigitalOutput(uint index, SplusObject owner)
+        protected SignalOutput(uint index, SplusObject owner, char kind)
         {
             this.index = index;
             this.owner = owner;
+            this.kind = kind;
         }
 
         public ushort Value
@@ -254,37 +256,26 @@ namespace Crestron.Logos.SplusObjects
             get { return value; }
             set
             {
-                ushort newValue = (ushort)(value == 0 ? 0 : 1);
+                ushort newValue = kind == 'd' && value != 0 ? (ushort)1 : value;
                 if (newValue == this.value)
                     return;
                 this.value = newValue;
-                owner.Report('d', index, newValue.ToString());
+                owner.Report(kind, index, newValue.ToString());
             }
         }
     }
 
-    public class AnalogOutput
+    public class DigitalOutput : SignalOutput
     {
-        readonly uint index;
-        readonly SplusObject owner;
-        ushort value;
-
-        public AnalogOutput(uint index, SplusObject owner)
+        public DigitalOutput(uint index, SplusObject owner) : base(index, owner, 'd')
         {
-            this.index = index;
-            this.owner = owner;
         }
+    }
 
-        public ushort Value
+    public class AnalogOutput : SignalOutput
+    {
+        public AnalogOutput(uint index, SplusObject owner) : base(index, owner, 'a')
         {
-            get { return value; }
-            set
-            {
-                if (value == this.value)
-                    return;
-                this.value = value;
-                owner.Report('a', index, value.ToString());
-            }
         }
     }
 
