@@ -55,8 +55,7 @@ namespace Crestron.Logos.SplusObjects
 
         protected SplusExecutionContext SplusFunctionMainStartCode()
         {
-            Monitor.Enter(Sync);
-            return new SplusExecutionContext();
+            return SplusThreadStartCode(null);
         }
 
         protected SplusExecutionContext SplusThreadStartCode(object eventInfo)
@@ -72,7 +71,7 @@ namespace Crestron.Logos.SplusObjects
 
         protected void ObjectFinallyHandler(object eventInfo)
         {
-            Monitor.Exit(Sync);
+            ObjectFinallyHandler();
         }
 
         protected void ObjectCatchHandler(Exception e)
