@@ -75,6 +75,22 @@ namespace LanveTo.Tests
             }
         }
 
+        public static T Reconnect<T>(Func<T> connect)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(Timeout);
+            while (true)
+            {
+                try
+                {
+                    return connect();
+                }
+                catch (SocketException) when (DateTime.Now < end)
+                {
+                    Thread.Sleep(50);
+                }
+            }
+        }
+
         public void Set(string line)
         {
             Assert.Null(Program.Set(line));

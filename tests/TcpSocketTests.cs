@@ -86,7 +86,7 @@ namespace LanveTo.Tests
                 }
                 first.Dispose();
                 events.Await("disconnect 1");
-                using (Connect(1))
+                using (Room.Reconnect(() => Connect(1)))
                 {
                 }
             }

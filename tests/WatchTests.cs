@@ -84,7 +84,7 @@ namespace LanveTo.Tests
                 Assert.InRange(clock.ElapsedMilliseconds, 9500, 13000);
                 room.Printed.Await("Watch d 0 = 0");
             }
-            using (Watch())
+            using (Room.Reconnect(Watch))
             {
             }
         }

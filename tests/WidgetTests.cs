@@ -38,7 +38,7 @@ namespace LanveTo.Tests
                 Assert.InRange(clock.ElapsedMilliseconds, 9500, 13000);
                 room.Printed.Await("TE d 0 = 0");
             }
-            using (Widget())
+            using (Room.Reconnect(Widget))
             {
             }
         }
