@@ -52,7 +52,7 @@ namespace Crestron.SimplSharp.CrestronSockets
 
         public int NumberOfClientsConnected
         {
-            get { lock (clients) { return clients.Length - Array.FindAll(clients, c => c == null).Length; } }
+            get { lock (clients) { return Array.FindAll(clients, c => c != null).Length; } }
         }
 
         public SocketErrorCodes WaitForConnectionAsync(string address, TCPServerWaitingForConnectionCallback callback)
