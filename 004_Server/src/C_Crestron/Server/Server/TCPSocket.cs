@@ -62,6 +62,8 @@ namespace Server
             SocketErrorCodes e = server.WaitForConnectionAsync("0.0.0.0", myConnectCallback);
             if (bDebug)
                 CrestronConsole.PrintLine("Server> WaitingForConnection result = " + e);
+            if (e != SocketErrorCodes.SOCKET_OPERATION_PENDING)
+                return -1;
 
             if (bDebug)
                 CrestronConsole.PrintLine("Server> Port opened = {0}, number of clients allowed = {1}", port, maximumNumberOfClients);
@@ -100,6 +102,7 @@ namespace Server
                     if (bDebug)
                         CrestronConsole.PrintLine("Server> Client limit reached.");
                     server.Stop();
+                    return;
                 }
 
 
@@ -111,7 +114,7 @@ namespace Server
 
         private void myReceiveCallback(TCPServer tcpServer, uint clientIndex, int rxSize)
         {
-            string myString = System.Text.Encoding.Default.GetString(tcpServer.GetIncomingDataBufferForSpecificClient(clientIndex), 0, rxSize);
+            string myString = rxSize > 0 ? System.Text.Encoding.Default.GetString(tcpServer.GetIncomingDataBufferForSpecificClient(clientIndex), 0, rxSize) : "";
 
             if (rxSize <= 0)
             {
