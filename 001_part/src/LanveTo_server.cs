@@ -1399,7 +1399,7 @@ namespace UserModule_LANVETO_SERVER
             if ( Functions.TestForTrue  ( ( Functions.Find( "#tPush|" , RXCOMMAND ))  ) ) 
                 {
                 __context__.SourceCodeLine = 724;
-                TMP  .UpdateValue ( Functions.Remove ( "#Push|" , RXCOMMAND )  ) ; 
+                TMP  .UpdateValue ( Functions.Remove ( "#tPush|" , RXCOMMAND )  ) ; 
                 __context__.SourceCodeLine = 725;
                 TAGID = (ushort) ( Functions.Atoi( RXCOMMAND ) ) ; 
                 __context__.SourceCodeLine = 726;

@@ -529,7 +529,7 @@ namespace UserModule_LANVETO_TE_SERVER
         if ( Functions.TestForTrue  ( ( Functions.Find( "#tPush|" , RXCOMMAND ))  ) ) 
             { 
             __context__.SourceCodeLine = 283;
-            CSTMP  .UpdateValue ( Functions.Remove ( "#Push|" , RXCOMMAND )  ) ; 
+            CSTMP  .UpdateValue ( Functions.Remove ( "#tPush|" , RXCOMMAND )  ) ; 
             __context__.SourceCodeLine = 284;
             INUM = (ushort) ( Functions.Atoi( RXCOMMAND) ) ; 
             __context__.SourceCodeLine = 285;
