@@ -163,7 +163,7 @@ namespace UserModule_LANVETO_TE_SERVER
     private void FNSENDTOAPPLEDEVICE ( SplusExecutionContext __context__, Crestron.Logos.SplusObjects.CrestronString CTX ) 
         { 
         Crestron.Logos.SplusObjects.CrestronString STXTOAPPLEDEVICE;
-        STXTOAPPLEDEVICE  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.ASCII, 1024, this );
+        STXTOAPPLEDEVICE  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1024, this );
         
         
         __context__.SourceCodeLine = 141;
@@ -231,7 +231,7 @@ namespace UserModule_LANVETO_TE_SERVER
     private void FNSHOWWIDGETPAGE (  SplusExecutionContext __context__, ushort SIZE , ushort INTERFACESTYLE ) 
         { 
         Crestron.Logos.SplusObjects.CrestronString CURRENTTHEME;
-        CURRENTTHEME  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.ASCII, 2, this );
+        CURRENTTHEME  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 2, this );
         
         
         __context__.SourceCodeLine = 174;
@@ -520,7 +520,7 @@ namespace UserModule_LANVETO_TE_SERVER
     private void FNPARSEAPPLEDEVICEINCOMING (  SplusExecutionContext __context__, Crestron.Logos.SplusObjects.CrestronString RXCOMMAND ) 
         { 
         Crestron.Logos.SplusObjects.CrestronString CSTMP;
-        CSTMP  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.ASCII, 4096, this );
+        CSTMP  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 4096, this );
         
         ushort INUM = 0;
         
@@ -670,7 +670,7 @@ object TOAPPLEDEVICE_OnChange_2 ( Object __EventInfo__ )
         {
             SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArguments__);
             Crestron.Logos.SplusObjects.CrestronString STX;
-            STX  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.ASCII, 1024, this );
+            STX  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1024, this );
             
         
             
@@ -758,10 +758,10 @@ object IPSERVER_OnSocketReceive_5 ( Object __Info__ )
         {
             SplusExecutionContext __context__ = SplusThreadStartCode(__SocketInfo__);
             Crestron.Logos.SplusObjects.CrestronString CSDEL;
-            CSDEL  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.ASCII, 10, this );
+            CSDEL  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 10, this );
             
             Crestron.Logos.SplusObjects.CrestronString CSTMP;
-            CSTMP  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.ASCII, 1024, this );
+            CSTMP  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1024, this );
             
         
             
@@ -892,7 +892,7 @@ public override void LogosSplusInitialize()
         _SplusNVRAM.STSLIGHTS = new ushort[ 4 ];
         _SplusNVRAM.NTAGSTATUS = new ushort[ 101 ];
         _SplusNVRAM.NTAGSTATUSOLD = new ushort[ 101 ];
-        _SplusNVRAM.COUT  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.ASCII, 1024, this );
+        _SplusNVRAM.COUT  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1024, this );
         
         IPSERVER  = new Crestron.Logos.SplusObjects.SplusTcpServer(4096, this );
         

@@ -171,7 +171,7 @@ namespace Crestron.Logos.SplusObjects
         protected bool appends;
         public readonly List<InputChangeHandlerWrapper> OnSerialChange = new List<InputChangeHandlerWrapper>();
 
-        public StringInput(uint index, int maxLength, SplusObject owner) : base(CrestronStringEncoding.ASCII, maxLength, owner)
+        public StringInput(uint index, int maxLength, SplusObject owner) : base(CrestronStringEncoding.eEncodingASCII, maxLength, owner)
         {
         }
 

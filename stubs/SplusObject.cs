@@ -10,8 +10,7 @@ namespace Crestron.Logos.SplusObjects
 {
     public enum CrestronStringEncoding
     {
-        eEncodingASCII,
-        ASCII = eEncodingASCII
+        eEncodingASCII
     }
 
     public delegate void WaitFunction(object stateInfo);

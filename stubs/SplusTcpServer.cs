@@ -22,7 +22,7 @@ namespace Crestron.Logos.SplusObjects
 
         public SplusTcpServer(int bufferSize, SplusObject owner)
         {
-            SocketRxBuf = new CrestronString(CrestronStringEncoding.ASCII, bufferSize, owner);
+            SocketRxBuf = new CrestronString(CrestronStringEncoding.eEncodingASCII, bufferSize, owner);
         }
 
         internal int StartListen(string address, int port)
