@@ -607,7 +607,7 @@ namespace UserModule_LANVETO_TE_SERVER
         
             
             __context__.SourceCodeLine = 321;
-            INUM = (ushort) ( GetLastModifiedArrayIndex( __SignalEventArguments__ ) ) ; 
+            INUM = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArguments__ ) ) ; 
             __context__.SourceCodeLine = 322;
             _SplusNVRAM.NTAGSTATUS [ (int)( INUM ) ] = (ushort) ( BTNAPPLEDEVICEFB[ INUM] .Value ) ; 
             __context__.SourceCodeLine = 324;
@@ -652,7 +652,7 @@ object LVLANALOG_OnChange_1 ( Object __EventInfo__ )
             
             
             __context__.SourceCodeLine = 338;
-            INUM = (ushort) ( GetLastModifiedArrayIndex( __SignalEventArguments__ ) ) ; 
+            INUM = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArguments__ ) ) ; 
             
             
         }

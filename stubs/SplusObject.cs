@@ -127,11 +127,6 @@ namespace Crestron.Logos.SplusObjects
         {
             CrestronConsole.PrintLine(string.Format(format, args).TrimEnd('\r', '\n'));
         }
-
-        protected int GetLastModifiedArrayIndex(object eventInfo)
-        {
-            return Functions.GetLastModifiedArrayIndex(eventInfo);
-        }
     }
 
     public class Wait
