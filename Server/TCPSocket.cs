@@ -150,7 +150,6 @@ namespace Server
         public int Send(SimplSharpString data, uint clientIndex)
         {
             byte[] d = Encoding.ASCII.GetBytes(data.ToString());
-            string myString = data.ToString();
 
             if (clientIndex != 0)
             {

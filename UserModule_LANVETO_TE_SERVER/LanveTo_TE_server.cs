@@ -757,9 +757,6 @@ object IPSERVER_OnSocketReceive_5 ( Object __Info__ )
         try
         {
             SplusExecutionContext __context__ = SplusThreadStartCode(__SocketInfo__);
-            Crestron.Logos.SplusObjects.CrestronString CSDEL;
-            CSDEL  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 10, this );
-            
             Crestron.Logos.SplusObjects.CrestronString CSTMP;
             CSTMP  = new Crestron.Logos.SplusObjects.CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1024, this );
             

@@ -698,8 +698,6 @@ object IPSERVER_OnSocketReceive_5 ( Object __Info__ )
                                     try
         {
             SplusExecutionContext __context__ = SplusThreadStartCode(__SocketInfo__);
-            CrestronString gISTRING;
-            gISTRING  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 10, this );
             CrestronString SRX;
             SRX  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1024, this );
             
