@@ -130,7 +130,7 @@ namespace UserModule_LANVETO_SERVER
                     if ( Functions.TestForTrue  ( ( _SplusNVRAM.NTAGSTATE[ I ])  ) ) 
                         {
                         __context__.SourceCodeLine = 225;
-                        MakeString ( _SplusNVRAM.COUT , "@tFeedback|{0:d}|1", (object)I ) ; 
+                        MakeString ( _SplusNVRAM.COUT , "@tFeedback|{0:d}|1", I ) ; 
                         __context__.SourceCodeLine = 225;
                         FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                         }
@@ -138,7 +138,7 @@ namespace UserModule_LANVETO_SERVER
                     else 
                         {
                         __context__.SourceCodeLine = 229;
-                        MakeString ( _SplusNVRAM.COUT , "@tFeedback|{0:d}|0|5", (object)I ) ; 
+                        MakeString ( _SplusNVRAM.COUT , "@tFeedback|{0:d}|0|5", I ) ; 
                         __context__.SourceCodeLine = 229;
                         FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                         }
@@ -169,7 +169,7 @@ namespace UserModule_LANVETO_SERVER
             __context__.SourceCodeLine = 243;
             FSENDTOAPPLEDEVICE (  __context__ , "@configureMenuItemProperties|30|22|0|35|3||23|1|2|3|-15") ; 
             __context__.SourceCodeLine = 245;
-            MakeString ( _SplusNVRAM.COUT , "@sCornerRadiusGlobal|{0:d}", (object)(short)( 7 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@sCornerRadiusGlobal|{0:d}", 7) ; 
             __context__.SourceCodeLine = 245;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 246;
@@ -184,7 +184,7 @@ namespace UserModule_LANVETO_SERVER
             else 
                 {
                 __context__.SourceCodeLine = 252;
-                MakeString ( _SplusNVRAM.COUT , "@initUpdatedMenu|{0:d}-icon.503", (object)(ushort)( 10 )) ; 
+                MakeString ( _SplusNVRAM.COUT , "@initUpdatedMenu|{0:d}-icon.503", 10) ; 
                 __context__.SourceCodeLine = 252;
                 FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                 }
@@ -207,7 +207,7 @@ namespace UserModule_LANVETO_SERVER
                 if ( Functions.TestForTrue  ( ( _SplusNVRAM.NTAGSTATE[ I ])  ) ) 
                     {
                     __context__.SourceCodeLine = 264;
-                    MakeString ( _SplusNVRAM.COUT , "@tFeedback|{0:d}|1", (object)I ) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFeedback|{0:d}|1", I ) ; 
                     __context__.SourceCodeLine = 264;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     }
@@ -226,39 +226,39 @@ namespace UserModule_LANVETO_SERVER
             __context__.SourceCodeLine = 272;
             FSENDTOAPPLEDEVICE (  __context__ , "@sCornerRadiusGlobal|35") ; 
             __context__.SourceCodeLine = 274;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|205|535|70|70|s|32|31", (object)(ushort)( 31 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|205|535|70|70|s|32|31", 31) ; 
             __context__.SourceCodeLine = 274;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 275;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|535|70|70|Mute|32|28", (object)(ushort)( 32 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|535|70|70|Mute|32|28", 32) ; 
             __context__.SourceCodeLine = 275;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 276;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|365|535|70|70|w|32|31", (object)(ushort)( 33 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|365|535|70|70|w|32|31", 33) ; 
             __context__.SourceCodeLine = 276;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 278;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 31 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 31) ; 
             __context__.SourceCodeLine = 278;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 279;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 33 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 33) ; 
             __context__.SourceCodeLine = 279;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 281;
-            MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|170|600|300|40|h|0|100|{1:d}||", (object)(ushort)( 5 ), (object)NMAINLEVEL  .Value) ; 
+            MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|170|600|300|40|h|0|100|{1:d}||", 5, NMAINLEVEL  .Value) ; 
             __context__.SourceCodeLine = 281;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 283;
-            MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", (object)(ushort)( 31 ), (object)(ushort)( 5 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", 31, 5) ; 
             __context__.SourceCodeLine = 283;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 284;
-            MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", (object)(ushort)( 33 ), (object)(ushort)( 5 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", 33, 5) ; 
             __context__.SourceCodeLine = 284;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 285;
-            MakeString ( _SplusNVRAM.COUT , "@sCornerRadiusGlobal|{0:d}", (object)(short)( 7 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@sCornerRadiusGlobal|{0:d}", 7) ; 
             __context__.SourceCodeLine = 285;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             
@@ -326,37 +326,37 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 312;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|100|640|20|Power") ; 
                     __context__.SourceCodeLine = 313;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|210|130|100|80|Off|19|18", (object)(ushort)( 21 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|210|130|100|80|Off|19|18", 21) ; 
                     __context__.SourceCodeLine = 313;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 314;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|330|130|100|80|On|19|18", (object)(ushort)( 22 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|330|130|100|80|On|19|18", 22) ; 
                     __context__.SourceCodeLine = 314;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 316;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|250|640|20|Source select") ; 
                     __context__.SourceCodeLine = 317;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|90|280|100|80|Hdmi\rinput|19|18", (object)(ushort)( 23 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|90|280|100|80|Hdmi\rinput|19|18", 23) ; 
                     __context__.SourceCodeLine = 317;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 318;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|210|280|100|80|Blu-ray\rplayer|19|18", (object)(ushort)( 24 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|210|280|100|80|Blu-ray\rplayer|19|18", 24) ; 
                     __context__.SourceCodeLine = 318;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 319;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|330|280|100|80|Media\rplayer|19|18", (object)(ushort)( 25 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|330|280|100|80|Media\rplayer|19|18", 25) ; 
                     __context__.SourceCodeLine = 319;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 320;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|450|280|100|80|Apple\rtv|19|18", (object)(ushort)( 26 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|450|280|100|80|Apple\rtv|19|18", 26) ; 
                     __context__.SourceCodeLine = 320;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 322;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|130|360|380|40|Blu-ray controls>|34|34|2", (object)(ushort)( 30 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|130|360|380|40|Blu-ray controls>|34|34|2", 30) ; 
                     __context__.SourceCodeLine = 322;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 323;
-                    MakeString ( _SplusNVRAM.COUT , "@showsTouchWhenHighlighted|{0:d}|0", (object)(ushort)( 30 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@showsTouchWhenHighlighted|{0:d}|0", 30) ; 
                     __context__.SourceCodeLine = 323;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 325;
@@ -378,141 +378,141 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 336;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|55|640|20|Volume wireless headset 1") ; 
                     __context__.SourceCodeLine = 338;
-                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|205|85|70|70|s|32|31", (object)(ushort)( 41 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|205|85|70|70|s|32|31", 41) ; 
                     __context__.SourceCodeLine = 338;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 339;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|85|70|70|Mute|32|28", (object)(ushort)( 42 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|85|70|70|Mute|32|28", 42) ; 
                     __context__.SourceCodeLine = 339;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 340;
-                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|365|85|70|70|w|32|31", (object)(ushort)( 43 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|365|85|70|70|w|32|31", 43) ; 
                     __context__.SourceCodeLine = 340;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 342;
-                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 41 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 41) ; 
                     __context__.SourceCodeLine = 342;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 343;
-                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 43 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 43) ; 
                     __context__.SourceCodeLine = 343;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 345;
-                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|152|340|40|h|0|100|{1:d}||", (object)(ushort)( 1 ), (object)NMICLEVEL_1  .Value) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|152|340|40|h|0|100|{1:d}||", 1, NMICLEVEL_1  .Value) ; 
                     __context__.SourceCodeLine = 345;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 347;
-                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", (object)(ushort)( 41 ), (object)(ushort)( 1 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", 41, 1) ; 
                     __context__.SourceCodeLine = 347;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 348;
-                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", (object)(ushort)( 43 ), (object)(ushort)( 1 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", 43, 1) ; 
                     __context__.SourceCodeLine = 348;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 351;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|205|640|20|Volume wireless headset 2") ; 
                     __context__.SourceCodeLine = 353;
-                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|205|235|70|70|s|32|31", (object)(ushort)( 44 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|205|235|70|70|s|32|31", 44) ; 
                     __context__.SourceCodeLine = 353;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 354;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|235|70|70|Mute|32|28", (object)(ushort)( 45 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|235|70|70|Mute|32|28", 45) ; 
                     __context__.SourceCodeLine = 354;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 355;
-                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|365|235|70|70|w|32|31", (object)(ushort)( 46 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|365|235|70|70|w|32|31", 46) ; 
                     __context__.SourceCodeLine = 355;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 357;
-                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 44 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 44) ; 
                     __context__.SourceCodeLine = 357;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 358;
-                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 46 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 46) ; 
                     __context__.SourceCodeLine = 358;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 360;
-                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|302|340|40|h|0|100|{1:d}||", (object)(ushort)( 2 ), (object)NMICLEVEL_2  .Value) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|302|340|40|h|0|100|{1:d}||", 2, NMICLEVEL_2  .Value) ; 
                     __context__.SourceCodeLine = 360;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 362;
-                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", (object)(ushort)( 44 ), (object)(ushort)( 2 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", 44, 2) ; 
                     __context__.SourceCodeLine = 362;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 363;
-                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", (object)(ushort)( 46 ), (object)(ushort)( 2 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", 46, 2) ; 
                     __context__.SourceCodeLine = 363;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 366;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|355|640|20|Volume wireless handheld 1") ; 
                     __context__.SourceCodeLine = 368;
-                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|205|385|70|70|s|32|31", (object)(ushort)( 47 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|205|385|70|70|s|32|31", 47) ; 
                     __context__.SourceCodeLine = 368;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 369;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|385|70|70|Mute|32|28", (object)(ushort)( 48 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|385|70|70|Mute|32|28", 48) ; 
                     __context__.SourceCodeLine = 369;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 370;
-                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|365|385|70|70|w|32|31", (object)(ushort)( 49 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|365|385|70|70|w|32|31", 49) ; 
                     __context__.SourceCodeLine = 370;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 372;
-                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 47 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 47) ; 
                     __context__.SourceCodeLine = 372;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 373;
-                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 49 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 49) ; 
                     __context__.SourceCodeLine = 373;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 375;
-                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|452|340|40|h|0|100|{1:d}||", (object)(ushort)( 3 ), (object)NMICLEVEL_3  .Value) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|452|340|40|h|0|100|{1:d}||", 3, NMICLEVEL_3  .Value) ; 
                     __context__.SourceCodeLine = 375;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 377;
-                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", (object)(ushort)( 47 ), (object)(ushort)( 3 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", 47, 3) ; 
                     __context__.SourceCodeLine = 377;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 378;
-                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", (object)(ushort)( 49 ), (object)(ushort)( 3 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", 49, 3) ; 
                     __context__.SourceCodeLine = 378;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 381;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|505|640|20|Volume wireless handheld 2") ; 
                     __context__.SourceCodeLine = 383;
-                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|205|535|70|70|s|32|31", (object)(ushort)( 50 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|205|535|70|70|s|32|31", 50) ; 
                     __context__.SourceCodeLine = 383;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 384;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|535|70|70|Mute|32|28", (object)(ushort)( 51 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|285|535|70|70|Mute|32|28", 51) ; 
                     __context__.SourceCodeLine = 384;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 385;
-                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|365|535|70|70|w|32|31", (object)(ushort)( 52 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@mButton|{0:d}|365|535|70|70|w|32|31", 52) ; 
                     __context__.SourceCodeLine = 385;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 387;
-                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 50 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 50) ; 
                     __context__.SourceCodeLine = 387;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 388;
-                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 52 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 52) ; 
                     __context__.SourceCodeLine = 388;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 390;
-                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|602|340|40|h|0|100|{1:d}||", (object)(ushort)( 4 ), (object)NMICLEVEL_4  .Value) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|602|340|40|h|0|100|{1:d}||", 4, NMICLEVEL_4  .Value) ; 
                     __context__.SourceCodeLine = 390;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 392;
-                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", (object)(ushort)( 50 ), (object)(ushort)( 4 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|-1|20", 50, 4) ; 
                     __context__.SourceCodeLine = 392;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 393;
-                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", (object)(ushort)( 52 ), (object)(ushort)( 4 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aLevelControl|{0:d}|{1:d}|1|20", 52, 4) ; 
                     __context__.SourceCodeLine = 393;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 395;
-                    MakeString ( _SplusNVRAM.COUT , "@sCornerRadiusGlobal|{0:d}", (object)(short)( 7 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@sCornerRadiusGlobal|{0:d}", 7) ; 
                     __context__.SourceCodeLine = 395;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 396;
@@ -530,18 +530,18 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 404;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|75|640|20|Zone 1") ; 
                     __context__.SourceCodeLine = 405;
-                    MakeString ( _SplusNVRAM.COUT , "@aBargraph|{0:d}|160|110|320|100|h|0|100|{1:d}|||", (object)(ushort)( 6 ), (object)NACTUALDIMMERLEVEL[ 1 ] .Value) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aBargraph|{0:d}|160|110|320|100|h|0|100|{1:d}|||", 6, NACTUALDIMMERLEVEL[ 1 ] .Value) ; 
                     __context__.SourceCodeLine = 405;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 406;
-                    MakeString ( _SplusNVRAM.COUT , "@cBargraphColors|{0:d}|18", (object)(ushort)( 6 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cBargraphColors|{0:d}|18", 6) ; 
                     __context__.SourceCodeLine = 406;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 407;
                     if ( Functions.TestForTrue  ( ( NACTUALDIMMERLEVEL[ 1 ] .Value)  ) ) 
                         {
                         __context__.SourceCodeLine = 409;
-                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|120|1|18", (object)(ushort)( 61 )) ; 
+                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|120|1|18", 61) ; 
                         __context__.SourceCodeLine = 409;
                         FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                         }
@@ -549,7 +549,7 @@ namespace UserModule_LANVETO_SERVER
                     else 
                         {
                         __context__.SourceCodeLine = 413;
-                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|120|0|18", (object)(ushort)( 61 )) ; 
+                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|120|0|18", 61) ; 
                         __context__.SourceCodeLine = 413;
                         FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                         }
@@ -557,18 +557,18 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 417;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|205|640|20|Zone 2") ; 
                     __context__.SourceCodeLine = 418;
-                    MakeString ( _SplusNVRAM.COUT , "@aBargraph|{0:d}|160|240|320|100|h|0|100|{1:d}|||", (object)(ushort)( 7 ), (object)NACTUALDIMMERLEVEL[ 2 ] .Value) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aBargraph|{0:d}|160|240|320|100|h|0|100|{1:d}|||", 7, NACTUALDIMMERLEVEL[ 2 ] .Value) ; 
                     __context__.SourceCodeLine = 418;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 419;
-                    MakeString ( _SplusNVRAM.COUT , "@cBargraphColors|{0:d}|18", (object)(ushort)( 7 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cBargraphColors|{0:d}|18", 7) ; 
                     __context__.SourceCodeLine = 419;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 420;
                     if ( Functions.TestForTrue  ( ( NACTUALDIMMERLEVEL[ 2 ] .Value)  ) ) 
                         {
                         __context__.SourceCodeLine = 422;
-                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|250|1|18", (object)(ushort)( 62 )) ; 
+                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|250|1|18", 62) ; 
                         __context__.SourceCodeLine = 422;
                         FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                         }
@@ -576,7 +576,7 @@ namespace UserModule_LANVETO_SERVER
                     else 
                         {
                         __context__.SourceCodeLine = 426;
-                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|250|0|18", (object)(ushort)( 62 )) ; 
+                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|250|0|18", 62) ; 
                         __context__.SourceCodeLine = 426;
                         FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                         }
@@ -584,18 +584,18 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 430;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|355|640|20|Zone 3") ; 
                     __context__.SourceCodeLine = 431;
-                    MakeString ( _SplusNVRAM.COUT , "@aBargraph|{0:d}|160|390|320|100|h|0|100|{1:d}|||", (object)(ushort)( 8 ), (object)NACTUALDIMMERLEVEL[ 3 ] .Value) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@aBargraph|{0:d}|160|390|320|100|h|0|100|{1:d}|||", 8, NACTUALDIMMERLEVEL[ 3 ] .Value) ; 
                     __context__.SourceCodeLine = 431;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 432;
-                    MakeString ( _SplusNVRAM.COUT , "@cBargraphColors|{0:d}|18", (object)(ushort)( 8 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cBargraphColors|{0:d}|18", 8) ; 
                     __context__.SourceCodeLine = 432;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 433;
                     if ( Functions.TestForTrue  ( ( NACTUALDIMMERLEVEL[ 3 ] .Value)  ) ) 
                         {
                         __context__.SourceCodeLine = 435;
-                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|400|1|18", (object)(ushort)( 63 )) ; 
+                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|400|1|18", 63) ; 
                         __context__.SourceCodeLine = 435;
                         FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                         }
@@ -603,7 +603,7 @@ namespace UserModule_LANVETO_SERVER
                     else 
                         {
                         __context__.SourceCodeLine = 439;
-                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|400|0|18", (object)(ushort)( 63 )) ; 
+                        MakeString ( _SplusNVRAM.COUT , "@aSwitch|{0:d}|320|400|0|18", 63) ; 
                         __context__.SourceCodeLine = 439;
                         FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                         }
@@ -611,15 +611,15 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 442;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|510|640|20|Presets (hold to store)") ; 
                     __context__.SourceCodeLine = 443;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|150|540|100|80|Preset\rmeeting|19|18", (object)(ushort)( 64 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|150|540|100|80|Preset\rmeeting|19|18", 64) ; 
                     __context__.SourceCodeLine = 443;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 444;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|270|540|100|80|Preset\rprojection|19|18", (object)(ushort)( 65 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|270|540|100|80|Preset\rprojection|19|18", 65) ; 
                     __context__.SourceCodeLine = 444;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 445;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|390|540|100|80|Preset\rinformal|19|18", (object)(ushort)( 66 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|390|540|100|80|Preset\rinformal|19|18", 66) ; 
                     __context__.SourceCodeLine = 445;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 447;
@@ -637,11 +637,11 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 454;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|100|640|20|Projection screen") ; 
                     __context__.SourceCodeLine = 455;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|210|130|100|80|Down|19|18", (object)(ushort)( 90 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|210|130|100|80|Down|19|18", 90) ; 
                     __context__.SourceCodeLine = 455;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 456;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|330|130|100|80|Up|19|18", (object)(ushort)( 92 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|330|130|100|80|Up|19|18", 92) ; 
                     __context__.SourceCodeLine = 456;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 458;
@@ -656,7 +656,7 @@ namespace UserModule_LANVETO_SERVER
                         }
                     
                     __context__.SourceCodeLine = 463;
-                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|340|640|20|{1}|7", (object)(ushort)( 93 ), CPROJECTORINFO_LAMPHOURS ) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|340|640|20|{1}|7", 93, CPROJECTORINFO_LAMPHOURS ) ; 
                     __context__.SourceCodeLine = 463;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 465;
@@ -669,7 +669,7 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 467;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|380|640|20|Lamp status") ; 
                     __context__.SourceCodeLine = 468;
-                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|400|640|20|{1}|7", (object)(ushort)( 94 ), CPROJECTORINFO_LAMPSTATUS ) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|400|640|20|{1}|7", 94, CPROJECTORINFO_LAMPSTATUS ) ; 
                     __context__.SourceCodeLine = 468;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 470;
@@ -682,7 +682,7 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 473;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|440|640|20|Error status") ; 
                     __context__.SourceCodeLine = 474;
-                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|460|640|20|{1}|7", (object)(ushort)( 95 ), CPROJECTORINFO_ERRORSTATUS ) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|460|640|20|{1}|7", 95, CPROJECTORINFO_ERRORSTATUS ) ; 
                     __context__.SourceCodeLine = 474;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 475;
@@ -690,11 +690,11 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 478;
                     FSENDTOAPPLEDEVICE (  __context__ , "@tLabel|0|0|560|640|20|Device charge level and state|2") ; 
                     __context__.SourceCodeLine = 479;
-                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|573|340|40|h|0|100|0||", (object)(ushort)( 35001 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|150|573|340|40|h|0|100|0||", 35001) ; 
                     __context__.SourceCodeLine = 479;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 480;
-                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|310|585|20|20||34|charging_icon.png", (object)(ushort)( 35002 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|310|585|20|20||34|charging_icon.png", 35002) ; 
                     __context__.SourceCodeLine = 480;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     break ; 
@@ -715,107 +715,107 @@ namespace UserModule_LANVETO_SERVER
             __context__.SourceCodeLine = 489;
             FSENDTOAPPLEDEVICE (  __context__ , "@sCornerRadiusGlobal|40") ; 
             __context__.SourceCodeLine = 491;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|10|90|80|80|{{|19|18", (object)(ushort)( 76 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|10|90|80|80|{{|19|18", 76) ; 
             __context__.SourceCodeLine = 491;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 492;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|100|90|80|80|5|19|18", (object)(ushort)( 74 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|100|90|80|80|5|19|18", 74) ; 
             __context__.SourceCodeLine = 492;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 493;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|190|90|80|80|3|19|18", (object)(ushort)( 72 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|190|90|80|80|3|19|18", 72) ; 
             __context__.SourceCodeLine = 493;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 494;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|280|90|80|80|1|19|18", (object)(ushort)( 71 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|280|90|80|80|1|19|18", 71) ; 
             __context__.SourceCodeLine = 494;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 495;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|370|90|80|80|2|19|18", (object)(ushort)( 73 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|370|90|80|80|2|19|18", 73) ; 
             __context__.SourceCodeLine = 495;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 496;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|460|90|80|80|6|19|18", (object)(ushort)( 75 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|460|90|80|80|6|19|18", 75) ; 
             __context__.SourceCodeLine = 496;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 497;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|550|90|80|80|}}|19|18", (object)(ushort)( 77 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|550|90|80|80|}}|19|18", 77) ; 
             __context__.SourceCodeLine = 497;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 498;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|280|205|80|80|w|19|18", (object)(ushort)( 78 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|280|205|80|80|w|19|18", 78) ; 
             __context__.SourceCodeLine = 498;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 499;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|190|295|80|80|a|19|18", (object)(ushort)( 81 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|190|295|80|80|a|19|18", 81) ; 
             __context__.SourceCodeLine = 499;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 500;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|280|295|80|80|Ok|19|18", (object)(ushort)( 82 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|280|295|80|80|Ok|19|18", 82) ; 
             __context__.SourceCodeLine = 500;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 501;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|370|295|80|80|d|19|18", (object)(ushort)( 79 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|370|295|80|80|d|19|18", 79) ; 
             __context__.SourceCodeLine = 501;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 502;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|280|385|80|80|s|19|18", (object)(ushort)( 80 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|280|385|80|80|s|19|18", 80) ; 
             __context__.SourceCodeLine = 502;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 504;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 76 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 76) ; 
             __context__.SourceCodeLine = 504;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 505;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 74 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 74) ; 
             __context__.SourceCodeLine = 505;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 506;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 72 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 72) ; 
             __context__.SourceCodeLine = 506;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 507;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 71 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 71) ; 
             __context__.SourceCodeLine = 507;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 508;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 73 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 73) ; 
             __context__.SourceCodeLine = 508;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 509;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 75 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 75) ; 
             __context__.SourceCodeLine = 509;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 510;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 77 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 77) ; 
             __context__.SourceCodeLine = 510;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 511;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 78 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 78) ; 
             __context__.SourceCodeLine = 511;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 512;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 81 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 81) ; 
             __context__.SourceCodeLine = 512;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 513;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 79 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 79) ; 
             __context__.SourceCodeLine = 513;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 514;
-            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", (object)(ushort)( 80 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@tFont|{0:d}|Guifx v2 Transports|36", 80) ; 
             __context__.SourceCodeLine = 514;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 515;
-            MakeString ( _SplusNVRAM.COUT , "@sCornerRadiusGlobal|{0:d}", (object)(short)( 7 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@sCornerRadiusGlobal|{0:d}", 7) ; 
             __context__.SourceCodeLine = 515;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 517;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|50|295|120|80|Menu|19|18", (object)(ushort)( 83 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|50|295|120|80|Menu|19|18", 83) ; 
             __context__.SourceCodeLine = 517;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 518;
-            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|470|295|120|80|Subtitle|19|18", (object)(ushort)( 84 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@cButton|{0:d}|470|295|120|80|Subtitle|19|18", 84) ; 
             __context__.SourceCodeLine = 518;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 520;
@@ -836,7 +836,7 @@ namespace UserModule_LANVETO_SERVER
             __context__.SourceCodeLine = 528;
             FSENDTOAPPLEDEVICE (  __context__ , "@sImage|0|0|0|640|640|CustomerLogo.png") ; 
             __context__.SourceCodeLine = 530;
-            MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|100|550|420|20|h|0|100|0||", (object)(ushort)( 9 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@pBargraph|{0:d}|100|550|420|20|h|0|100|0||", 9) ; 
             __context__.SourceCodeLine = 530;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 532;
@@ -853,7 +853,7 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 539;
                     CreateWait ( "__SPLS_TMPVAR__WAITLABEL_0__" , 100 , __SPLS_TMPVAR__WAITLABEL_0___Callback ) ;
                     __context__.SourceCodeLine = 544;
-                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|530|640|20|AV System starting", (object)(ushort)( 7 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|530|640|20|AV System starting", 7) ; 
                     __context__.SourceCodeLine = 544;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 545;
@@ -887,7 +887,7 @@ namespace UserModule_LANVETO_SERVER
                     __context__.SourceCodeLine = 568;
                     FSENDTOAPPLEDEVICE (  __context__ , "@pSound|Quit.wav") ; 
                     __context__.SourceCodeLine = 569;
-                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|530|640|20|AV System shutting down", (object)(ushort)( 7 )) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@tLabel|{0:d}|0|530|640|20|AV System shutting down", 7) ; 
                     __context__.SourceCodeLine = 569;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 571;
@@ -914,7 +914,7 @@ namespace UserModule_LANVETO_SERVER
             
             
             __context__.SourceCodeLine = 541;
-            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|100|0.7", (object)(ushort)( 9 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|100|0.7", 9) ; 
             __context__.SourceCodeLine = 541;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             
@@ -981,7 +981,7 @@ namespace UserModule_LANVETO_SERVER
             __context__.SourceCodeLine = 564;
             _SplusNVRAM.NSYSTEMPOWER = (ushort) ( 0 ) ; 
             __context__.SourceCodeLine = 565;
-            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|100|0.7", (object)(ushort)( 9 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|100|0.7", 9) ; 
             __context__.SourceCodeLine = 565;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             
@@ -1004,7 +1004,7 @@ namespace UserModule_LANVETO_SERVER
             
             
             __context__.SourceCodeLine = 573;
-            MakeString ( _SplusNVRAM.COUT , "@initUpdatedMenu|{0:d}-icon.503", (object)(ushort)( 10 )) ; 
+            MakeString ( _SplusNVRAM.COUT , "@initUpdatedMenu|{0:d}-icon.503", 10) ; 
             __context__.SourceCodeLine = 573;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             
@@ -1040,15 +1040,15 @@ namespace UserModule_LANVETO_SERVER
             { 
             
             __context__.SourceCodeLine = 584;
-            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|{1:d}|0.3", (object)(ushort)( 6 ), (object)LEVEL_1) ; 
+            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|{1:d}|0.3", 6, LEVEL_1) ; 
             __context__.SourceCodeLine = 584;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 585;
-            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|{1:d}|0.3", (object)(ushort)( 7 ), (object)LEVEL_2) ; 
+            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|{1:d}|0.3", 7, LEVEL_2) ; 
             __context__.SourceCodeLine = 585;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             __context__.SourceCodeLine = 586;
-            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|{1:d}|0.3", (object)(ushort)( 8 ), (object)LEVEL_3) ; 
+            MakeString ( _SplusNVRAM.COUT , "@sLevel|{0:d}|{1:d}|0.3", 8, LEVEL_3) ; 
             __context__.SourceCodeLine = 586;
             FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
             
@@ -1081,7 +1081,7 @@ namespace UserModule_LANVETO_SERVER
                         }
                     
                     __context__.SourceCodeLine = 600;
-                    MakeString ( _SplusNVRAM.COUT , "@sSwitch|{0:d}|{1:d}", (object)(ushort)( 61 ), (object)TMP) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@sSwitch|{0:d}|{1:d}", 61, TMP) ; 
                     __context__.SourceCodeLine = 600;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     break ; 
@@ -1104,7 +1104,7 @@ namespace UserModule_LANVETO_SERVER
                         }
                     
                     __context__.SourceCodeLine = 608;
-                    MakeString ( _SplusNVRAM.COUT , "@sSwitch|{0:d}|{1:d}", (object)(ushort)( 62 ), (object)TMP) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@sSwitch|{0:d}|{1:d}", 62, TMP) ; 
                     __context__.SourceCodeLine = 608;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     break ; 
@@ -1127,7 +1127,7 @@ namespace UserModule_LANVETO_SERVER
                         }
                     
                     __context__.SourceCodeLine = 616;
-                    MakeString ( _SplusNVRAM.COUT , "@sSwitch|{0:d}|{1:d}", (object)(ushort)( 63 ), (object)TMP) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@sSwitch|{0:d}|{1:d}", 63, TMP) ; 
                     __context__.SourceCodeLine = 616;
                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     break ; 
@@ -1184,7 +1184,7 @@ namespace UserModule_LANVETO_SERVER
                     
                     {
                     __context__.SourceCodeLine = 638;
-                    MakeString ( TE , "@aView|{0:d}|Shutdown AV system?||Cancel|Shutdown", (object)(ushort)( 1 )) ; 
+                    MakeString ( TE , "@aView|{0:d}|Shutdown AV system?||Cancel|Shutdown", 1) ; 
                     __context__.SourceCodeLine = 638;
                     FSENDTOAPPLEDEVICE (  __context__ , TE) ; 
                     break ; 
@@ -1646,27 +1646,27 @@ namespace UserModule_LANVETO_SERVER
                                 if ( Functions.TestForTrue  ( ( Functions.Find( "#menuItemsAdded" , RXCOMMAND ))  ) ) 
                                     {
                                     __context__.SourceCodeLine = 825;
-                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Start", (object)(ushort)( 10 )) ; 
+                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Start", 10) ; 
                                     __context__.SourceCodeLine = 825;
                                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                                     __context__.SourceCodeLine = 826;
-                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Projection", (object)(ushort)( 1 )) ; 
+                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Projection", 1) ; 
                                     __context__.SourceCodeLine = 826;
                                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                                     __context__.SourceCodeLine = 827;
-                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Mics", (object)(ushort)( 2 )) ; 
+                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Mics", 2) ; 
                                     __context__.SourceCodeLine = 827;
                                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                                     __context__.SourceCodeLine = 828;
-                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Lights", (object)(ushort)( 3 )) ; 
+                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Lights", 3) ; 
                                     __context__.SourceCodeLine = 828;
                                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                                     __context__.SourceCodeLine = 829;
-                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|More", (object)(ushort)( 4 )) ; 
+                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|More", 4) ; 
                                     __context__.SourceCodeLine = 829;
                                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                                     __context__.SourceCodeLine = 830;
-                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Exit", (object)(ushort)( 5 )) ; 
+                                    MakeString ( _SplusNVRAM.COUT , "@sText|{0:d}|Exit", 5) ; 
                                     __context__.SourceCodeLine = 830;
                                     FSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                                     }

@@ -198,7 +198,7 @@ namespace UserModule_VALSAZO
                     __context__.SourceCodeLine = 206;
                     FNSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 207;
-                    MakeString ( _SplusNVRAM.COUT , "@addSlider|{0:d}|20|{1:d}|19", (short)4, (short)(ushort) ( NMAINLEVEL.Value ) ) ; 
+                    MakeString ( _SplusNVRAM.COUT , "@addSlider|{0:d}|20|{1:d}|19", (short)4, (short)NMAINLEVEL.Value ) ; 
                     __context__.SourceCodeLine = 207;
                     FNSENDTOAPPLEDEVICE (  __context__ , _SplusNVRAM.COUT) ; 
                     __context__.SourceCodeLine = 208;
