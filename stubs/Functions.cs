@@ -27,11 +27,6 @@ namespace Crestron.Logos.SplusObjects
             return value == 0 ? 1 : 0;
         }
 
-        public static ushort ToUShortValue(int value)
-        {
-            return (ushort)value;
-        }
-
         public static int Length(CrestronString source)
         {
             return source.ToString().Length;
