@@ -1140,8 +1140,8 @@ namespace UserModule_LANVETO_SERVER
             
         private void FAPPLEDEVICEPUSH (  SplusExecutionContext __context__, ushort INPUT ) 
             { 
-            CrestronString TE;
-            TE  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1024, this );
+            CrestronString CVIEW;
+            CVIEW  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1024, this );
             
             
             __context__.SourceCodeLine = 625;
@@ -1184,9 +1184,9 @@ namespace UserModule_LANVETO_SERVER
                     
                     {
                     __context__.SourceCodeLine = 638;
-                    MakeString ( TE , "@aView|{0:d}|Shutdown AV system?||Cancel|Shutdown", 1) ; 
+                    MakeString ( CVIEW , "@aView|{0:d}|Shutdown AV system?||Cancel|Shutdown", 1) ; 
                     __context__.SourceCodeLine = 638;
-                    FSENDTOAPPLEDEVICE (  __context__ , TE) ; 
+                    FSENDTOAPPLEDEVICE (  __context__ , CVIEW) ; 
                     break ; 
                     } 
                     
